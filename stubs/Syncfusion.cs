@@ -5,6 +5,7 @@ using OfficeOpenXml.Drawing.Chart;
 using Syncfusion.JavaScript.DataVisualization.Models;
 using Syncfusion.XlsIO;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Web;
 
 namespace Syncfusion.XlsIO
@@ -49,7 +50,11 @@ namespace Syncfusion.EJ.Export
             var chart = sheet.Drawings.AddChart("Chart", eChartType.ColumnClustered);
             chart.SetPosition(0, 0, range.End.Column + 1, 0);
             for (int column = 2; column <= range.End.Column; column++)
-                chart.Series.Add(ExcelRange.GetAddress(2, column, range.End.Row, column), ExcelRange.GetAddress(2, 1, range.End.Row, 1)).HeaderAddress = sheet.Cells[1, column];
+            {
+                var series = chart.Series.Add(ExcelRange.GetAddress(2, column, range.End.Row, column), ExcelRange.GetAddress(2, 1, range.End.Row, 1));
+                series.HeaderAddress = sheet.Cells[1, column];
+                series.Fill.Color = Color.SteelBlue;
+            }
             if (!isMultipleExport)
             {
                 var response = HttpContext.Current.Response;

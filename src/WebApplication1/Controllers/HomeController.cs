@@ -52,7 +52,7 @@ namespace WebApplication1.Controllers
                 if (count > 1)
                     chartExport.Export(chartModel, datasource, "Export.xlsx", ExcelVersion.Excel2010, isSeparate, mainWork);
                 else
-                    mainWork = chartExport.Export(chartModel, datasource, "Export.xlsx", ExcelVersion.Excel2010, true);
+                    mainWork = chartExport.Export(chartModel, datasource, "Export.xlsx", ExcelVersion.Excel2010, index > 1);
 
                 isSeparate = count == (index - 1) ? false : true;
             }
