@@ -37,7 +37,7 @@ namespace WebApplication1.Controllers
         {
             //MultipleExportType is used either ToSeparateWorkSheets or ToExistingWorkSheet.
             ExcelExport chartExport = new ExcelExport();
-            int index = ChartModel.Length;
+            int chartCount = ChartModel.Length;
             bool isSeparate = true;
             foreach (string chart in ChartModel)
             {
@@ -52,9 +52,9 @@ namespace WebApplication1.Controllers
                 if (count > 1)
                     chartExport.Export(chartModel, datasource, "Export.xlsx", ExcelVersion.Excel2010, isSeparate, mainWork);
                 else
-                    mainWork = chartExport.Export(chartModel, datasource, "Export.xlsx", ExcelVersion.Excel2010, index > 1);
+                    mainWork = chartExport.Export(chartModel, datasource, "Export.xlsx", ExcelVersion.Excel2010, chartCount > 1);
 
-                isSeparate = count == (index - 1) ? false : true;
+                isSeparate = count == (chartCount - 1) ? false : true;
             }
         }
 
